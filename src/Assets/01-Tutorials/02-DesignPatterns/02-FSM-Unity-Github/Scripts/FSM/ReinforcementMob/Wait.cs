@@ -1,0 +1,21 @@
+using UnityEngine;
+
+public class Wait : State
+{
+    public override void OnEnter(Transform a_Transform)
+    {
+        base.OnEnter(a_Transform);
+
+        GoToNextState(1);
+    }
+
+    public override void Update()
+    {
+
+    }
+
+    public override void OnExit()
+    {
+
+    }
+}

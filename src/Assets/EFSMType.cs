@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public enum EFSMType
+{
+    PatrouilleMob,
+    ReinforcementMob,
+    Menu,
+}

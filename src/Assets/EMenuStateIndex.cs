@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public enum EMenuStateIndex
+{
+    Win,
+    Lose,
+    Game,
+    Menu
+}
