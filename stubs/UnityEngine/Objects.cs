@@ -262,10 +262,8 @@ namespace UnityEngine
             set { m_Destination = value; }
         }
 
-        public float remainingDistance
-        {
-            get { return Vector3.Distance(transform.position, destination); }
-        }
+        // As of the last step, as Unity's path: 0 until the agent has walked, and once there.
+        public float remainingDistance { get; private set; }
 
         public bool SetDestination(Vector3 target)
         {
@@ -281,10 +279,14 @@ namespace UnityEngine
         internal void Walk()
         {
             Vector3 way = destination - transform.position;
-            if (!enabled || way == Vector3.zero)
+            if (!enabled)
                 return;
-            transform.rotation = Quaternion.LookRotation(way);
-            transform.position = way.magnitude <= speed * Time.deltaTime ? destination : transform.position + way.normalized * speed * Time.deltaTime;
+            if (way != Vector3.zero)
+            {
+                transform.rotation = Quaternion.LookRotation(way);
+                transform.position = way.magnitude <= speed * Time.deltaTime ? destination : transform.position + way.normalized * speed * Time.deltaTime;
+            }
+            remainingDistance = Vector3.Distance(transform.position, destination);
         }
     }
 

@@ -1,0 +1,79 @@
+using System.Linq;
+using System.Reflection;
+using UnityEngine;
+using Xunit;
+
+// The stand-in's state is static: one test at a time.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+// Plays the example's levels on the stand-in, as the example does.
+static class Play
+{
+    public static GameInfo Info => GameObject.FindWithTag("GameInfo").GetComponent<GameInfo>();
+    public static Transform Player => GameObject.FindWithTag("Player").transform;
+
+    // Clears what an earlier test left.
+    public static void Clear()
+    {
+        foreach (GameObject obj in Runner.Scene())
+            Object.Destroy(obj);
+        Runner.Frame();
+        Runner.Quit = false;
+        Runner.Axes.Clear();
+    }
+
+    public static void Menu()
+    {
+        Clear();
+        Runner.Build = Levels.Build;
+        Runner.Load(0);
+        Runner.Frame();
+    }
+
+    public static void Level1()
+    {
+        Menu();
+        Press("Play");
+        Run(0.04f);
+    }
+
+    public static void Press(string text)
+    {
+        Assert.True(Runner.Press(text));
+        Runner.Frame();
+    }
+
+    public static void Run(float seconds)
+    {
+        for (int i = 0; i < System.Math.Round(seconds / Time.deltaTime); i++)
+            Runner.Frame();
+    }
+
+    // Touches the VIP, then the exit that it leaves.
+    public static void Win()
+    {
+        Player.position = GameObject.FindWithTag("VIP").transform.position;
+        Run(0.04f);
+        Player.position = GameObject.Find("Exit").transform.position;
+        Run(0.04f);
+    }
+
+    public static State StateOf(MobController mob)
+    {
+        FieldInfo fsm = typeof(MobController).GetField("m_FSM", BindingFlags.NonPublic | BindingFlags.Instance);
+        return ((FSM)fsm.GetValue(mob)).CurrentState;
+    }
+
+    // Level 1 with one patrol mob, standing at (8, 0, -12) facing +x, and the player `ahead` of it and `right` of its way.
+    public static MobController Guard(float ahead = 5, float right = 0)
+    {
+        Level1();
+        PatrouilleMobController[] mobs = Runner.Active<PatrouilleMobController>().ToArray();
+        mobs[1].gameObject.SetActive(false);
+        mobs[0].transform.position = new Vector3(8, 0, -12);
+        mobs[0].transform.rotation = Quaternion.LookRotation(Vector3.right);
+        mobs[0].NVAgent.SetDestination(mobs[0].transform.position);
+        Player.position = new Vector3(8 + ahead, 0, -12 - right);
+        return mobs[0];
+    }
+}
