@@ -49,6 +49,13 @@ static class Play
             Runner.Frame();
     }
 
+    public static void Until(System.Func<bool> done, float seconds = 10)
+    {
+        for (int i = 0; i < seconds / Time.deltaTime && !done(); i++)
+            Runner.Frame();
+        Assert.True(done());
+    }
+
     // Touches the VIP, then the exit that it leaves.
     public static void Win()
     {
