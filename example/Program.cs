@@ -101,7 +101,7 @@ public static class Program
             if (words[0] == "press" && numbers.Length > 0)
             {
                 if (Runner.Press(words[1]))
-                    Play(1);
+                    Play(2);
                 else
                     Console.WriteLine("There is no button " + words[1] + " on the screen.");
             }

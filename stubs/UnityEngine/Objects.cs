@@ -22,7 +22,7 @@ namespace UnityEngine
 
         public static void Destroy(Object obj, float t = 0)
         {
-            Runner.destroys.Add((obj as GameObject, Time.time + t));
+            Runner.destroys.Add((obj as GameObject, Runner.After(t)));
         }
 
         public static void DontDestroyOnLoad(Object target)
