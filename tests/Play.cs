@@ -56,12 +56,18 @@ static class Play
         Assert.True(done());
     }
 
-    // Touches the VIP, then the exit that it leaves.
-    public static void Win()
+    // Touches the VIP: the exit that it leaves.
+    public static Goal KillVip()
     {
         Player.position = GameObject.FindWithTag("VIP").transform.position;
         Run(0.04f);
-        Player.position = GameObject.Find("Exit").transform.position;
+        return Runner.Active<Goal>().Single();
+    }
+
+    // Touches the VIP, then its exit.
+    public static void Win()
+    {
+        Player.position = KillVip().transform.position;
         Run(0.04f);
     }
 

@@ -52,9 +52,7 @@ public class PlayerTests
     public void TouchingTheVipStopsItAndPutsTheExitAtANode()
     {
         Play.Level1();
-        Play.Player.position = Vip.position;
-        Play.Run(0.04f);
-        Goal exit = Runner.Active<Goal>().Single();
+        Goal exit = Play.KillVip();
         Vector3 stop = Vip.position;
 
         Assert.Same(exit, ((Game)Play.Info.FSM.CurrentState).ExitGoal);
@@ -67,9 +65,7 @@ public class PlayerTests
     public void OnlyThePlayerWinsAtTheExitAndTheBoxesShowWhatWasKept()
     {
         Play.Level1();
-        Play.Player.position = Vip.position;
-        Play.Run(0.04f);
-        Goal exit = Runner.Active<Goal>().Single();
+        Goal exit = Play.KillVip();
         Vip.position = exit.transform.position;
         Play.Run(0.04f);
         Assert.False(exit.Win);
