@@ -10,9 +10,9 @@ public class GuardTests
     [Fact]
     public void PatrolWalksFromRoomNodeToRoomNodeFacingItsWay()
     {
-        Play.Level1();
+        MobController mob = Play.Guard();
         Play.Player.position = s_Away;
-        MobController mob = Runner.Active<PatrouilleMobController>()[0];
+        Play.Run(0.1f);
         Vector3[] nodes = Enumerable.Range(1, 4).Select(i => GameObject.Find("Room" + i).transform)
             .SelectMany(room => Enumerable.Range(0, room.childCount).Select(c => room.GetChild(c).position)).ToArray();
         Vector3 node = mob.NVAgent.destination;
@@ -130,8 +130,7 @@ public class GuardTests
     [Fact]
     public void ReinforcementGoesToTheLastPositionThenSpotsAndAttacks()
     {
-        Play.Level1();
-        Play.Player.position = s_Away;
+        Play.Alone();
         ReinforcementBase home = GameObject.FindWithTag("Base").GetComponent<ReinforcementBase>();
         home.LastPlayerPosition = new Vector3(5, 0, -12);
         home.CallMob();

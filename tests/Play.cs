@@ -56,10 +56,10 @@ static class Play
         Assert.True(done());
     }
 
-    // Touches the VIP: the exit that it leaves.
+    // Touches the VIP in the middle of the map, away from the nodes: the exit that it leaves.
     public static Goal KillVip()
     {
-        Player.position = GameObject.FindWithTag("VIP").transform.position;
+        GameObject.FindWithTag("VIP").transform.position = Player.position = Vector3.zero;
         Run(0.04f);
         return Runner.Active<Goal>().Single();
     }
@@ -77,15 +77,26 @@ static class Play
         return ((FSM)fsm.GetValue(mob)).CurrentState;
     }
 
-    // Level 1 with one patrol mob, standing at (8, 0, -12) facing +x, and the player `ahead` of it and `right` of its way.
+    // Level 1 without the patrol guards.
+    public static void Alone()
+    {
+        Level1();
+        foreach (PatrouilleMobController mob in Runner.Active<PatrouilleMobController>())
+            mob.gameObject.SetActive(false);
+    }
+
+    // Level 1 with one patrol guard, walking from (8, 0, -12), away from the nodes, so that it has a way to go;
+    // then standing there facing +x, with the player `ahead` of it and `right` of its way.
     public static MobController Guard(float ahead = 5, float right = 0)
     {
         Level1();
         PatrouilleMobController[] mobs = Runner.Active<PatrouilleMobController>().ToArray();
         mobs[1].gameObject.SetActive(false);
+        Player.position = new Vector3(100, 0, 100);
+        mobs[0].transform.position = new Vector3(8, 0, -12);
+        Runner.Frame();
         mobs[0].transform.position = new Vector3(8, 0, -12);
         mobs[0].transform.rotation = Quaternion.LookRotation(Vector3.right);
-        mobs[0].NVAgent.SetDestination(mobs[0].transform.position);
         Player.position = new Vector3(8 + ahead, 0, -12 - right);
         return mobs[0];
     }

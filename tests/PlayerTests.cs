@@ -64,7 +64,7 @@ public class PlayerTests
     [Fact]
     public void OnlyThePlayerWinsAtTheExitAndTheBoxesShowWhatWasKept()
     {
-        Play.Level1();
+        Play.Alone();
         Goal exit = Play.KillVip();
         Vip.position = exit.transform.position;
         Play.Run(0.04f);
@@ -81,7 +81,7 @@ public class PlayerTests
     [Fact]
     public void TheThirdHitIsADefeat()
     {
-        Play.Level1();
+        Play.Alone();
         PlayerCharacter player = Play.Player.GetComponent<PlayerCharacter>();
         player.TakeDamage(1);
         player.TakeDamage(1);
