@@ -25,7 +25,7 @@ namespace UnityEngine
             get { return index == 0 ? x : index == 1 ? y : z; }
         }
 
-        public float magnitude
+        internal float magnitude
         {
             get { return (float)Math.Sqrt(Dot(this, this)); }
         }
@@ -122,9 +122,9 @@ namespace UnityEngine
 
     public struct Color
     {
-        public float r, g, b, a;
+        private float r, g, b, a;
 
-        public Color(float r, float g, float b, float a = 1)
+        private Color(float r, float g, float b, float a = 1)
         {
             this.r = r;
             this.g = g;

@@ -47,7 +47,7 @@ namespace UnityEngine
 
         public Transform transform { get; }
 
-        public bool activeInHierarchy
+        internal bool activeInHierarchy
         {
             get { return active && !destroyed && (transform.parent == null || transform.parent.gameObject.activeInHierarchy); }
         }
@@ -241,8 +241,8 @@ namespace UnityEngine
 
     public class Rigidbody : Component
     {
-        public float mass = 1;
-        public Vector3 velocity;
+        internal float mass = 1;
+        internal Vector3 velocity;
 
         public void AddForce(Vector3 force)
         {
