@@ -13,8 +13,7 @@ public class GuardTests
         MobController mob = Play.Guard();
         Play.Player.position = s_Away;
         Play.Run(0.1f);
-        Vector3[] nodes = Enumerable.Range(1, 4).Select(i => GameObject.Find("Room" + i).transform)
-            .SelectMany(room => Enumerable.Range(0, room.childCount).Select(c => room.GetChild(c).position)).ToArray();
+        Vector3[] nodes = Play.Nodes();
         Vector3 node = mob.NVAgent.destination;
 
         Assert.IsType<Patrouille>(Play.StateOf(mob));

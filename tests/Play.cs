@@ -71,6 +71,14 @@ static class Play
         Run(0.04f);
     }
 
+    // The positions of the children of each room, or of each room's child `part`.
+    public static Vector3[] Nodes(string part = null)
+    {
+        return Enumerable.Range(1, 4).Select(i => GameObject.Find("Room" + i).transform)
+            .Select(room => part == null ? room : room.FindChild(part))
+            .SelectMany(parent => Enumerable.Range(0, parent.childCount).Select(c => parent.GetChild(c).position)).ToArray();
+    }
+
     public static State StateOf(MobController mob)
     {
         FieldInfo fsm = typeof(MobController).GetField("m_FSM", BindingFlags.NonPublic | BindingFlags.Instance);

@@ -36,9 +36,7 @@ public class PlayerTests
     public void TheVipWalksItsNodesAndAGuardThatSeesItLosesHidden()
     {
         MobController mob = Play.Guard();
-        Vector3[] nodes = Enumerable.Range(1, 4).Select(i => GameObject.Find("Room" + i).transform.FindChild("Nodes"))
-            .SelectMany(room => Enumerable.Range(0, room.childCount).Select(c => room.GetChild(c).position)).ToArray();
-        Assert.Contains(Vip.GetComponent<NavMeshAgent>().destination, nodes);
+        Assert.Contains(Vip.GetComponent<NavMeshAgent>().destination, Play.Nodes("Nodes"));
 
         Play.Run(0.1f);
         Vip.position = new Vector3(4, 0, -12);
