@@ -21,7 +21,7 @@ public class GuardTests
         Assert.True(Vector3.Dot(mob.transform.forward, (node - mob.transform.position).normalized) > 0.99f);
 
         Play.Until(() => mob.NVAgent.destination != node, 20);
-        Assert.InRange(Vector3.Distance(mob.transform.position, node), 0, 0.071f);
+        Assert.InRange(Vector3.Distance(mob.transform.position, node), 0, 0.571f);
         Assert.Contains(mob.NVAgent.destination, nodes);
     }
 
@@ -97,12 +97,18 @@ public class GuardTests
         Assert.IsType<MoveToLastPos>(Play.StateOf(mob));
         Assert.Contains("What is it ?", Runner.Drawn);
         Assert.Equal(new Vector3(12.5f, 0, -12), mob.NVAgent.destination);
-        Play.Until(() => mob.NVAgent.remainingDistance == 0);
+        Play.Until(() => mob.NVAgent.remainingDistance < 0.5f);
         Play.Run(2.9f);
         Assert.IsType<MoveToLastPos>(Play.StateOf(mob));
-        Play.Run(0.2f);
+        Play.Until(() => Play.StateOf(mob) is Patrouille, 0.3f);
         Assert.Contains("Probably nothing...", Runner.Drawn);
-        Assert.IsType<Patrouille>(Play.StateOf(mob));
+
+        // Seeing the player as it patrols again, it stands.
+        Vector3 spot = mob.transform.position;
+        Play.Player.position = spot + mob.transform.forward * 2;
+        Play.Run(0.5f);
+        Assert.IsType<SeeSomething>(Play.StateOf(mob));
+        Assert.Equal(spot, mob.transform.position);
     }
 
     [Fact]

@@ -23,7 +23,7 @@ public class VIPController : MonoBehaviour
 
 	void CheckNodeDistance()
 	{
-		if (m_Alive && m_NVAgent.remainingDistance == 0) 
+		if (m_Alive && !m_NVAgent.pathPending && m_NVAgent.remainingDistance < 0.5f) 
 		{
 			m_NVAgent.SetDestination (GetNextNode ());
 		}

@@ -259,8 +259,11 @@ namespace UnityEngine
         public Vector3 destination
         {
             get { return m_Destination ?? transform.position; }
-            set { m_Destination = value; }
+            set { SetDestination(value); }
         }
+
+        // From a new destination until the agent's next step.
+        public bool pathPending { get; private set; }
 
         // As of the last step, as Unity's path: 0 until the agent has walked, and once there.
         public float remainingDistance { get; private set; }
@@ -268,6 +271,7 @@ namespace UnityEngine
         public bool SetDestination(Vector3 target)
         {
             m_Destination = target;
+            pathPending = true;
             return true;
         }
 
@@ -281,6 +285,7 @@ namespace UnityEngine
             Vector3 way = destination - transform.position;
             if (!enabled)
                 return;
+            pathPending = false;
             if (way != Vector3.zero)
             {
                 transform.rotation = Quaternion.LookRotation(way);

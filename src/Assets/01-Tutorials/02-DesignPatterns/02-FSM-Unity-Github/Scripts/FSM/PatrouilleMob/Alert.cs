@@ -45,7 +45,7 @@ public class Alert : State
 
     private void CheckMobPosition()
     {
-        if (m_MobController.NVAgent.remainingDistance == 0)
+        if (!m_MobController.NVAgent.pathPending && m_MobController.NVAgent.remainingDistance < 0.5f)
         {
             m_AlertTimer += Time.deltaTime;
             if (m_AlertTimer >= m_AlertTime && m_WaitForCall == false)

@@ -43,7 +43,7 @@ public class MoveToLastPos : State
                 GoToNextState(EStateIndex.SeeSomething);
             }
         }
-        else if (m_MobController.NVAgent.remainingDistance == 0)
+        else if (!m_MobController.NVAgent.pathPending && m_MobController.NVAgent.remainingDistance < 0.5f)
         {
             m_ReactionTimer = 0;
             LookAround();

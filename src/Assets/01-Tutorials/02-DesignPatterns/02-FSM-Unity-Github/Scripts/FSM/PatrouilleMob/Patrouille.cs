@@ -35,7 +35,7 @@ public class Patrouille : State
 
     private void CheckNodeDistance()
     {
-        if (m_MobController.NVAgent.remainingDistance == 0)
+        if (!m_MobController.NVAgent.pathPending && m_MobController.NVAgent.remainingDistance < 0.5f)
         {
             MoveToNextNode();
         }
