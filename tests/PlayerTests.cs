@@ -1,4 +1,5 @@
 using System.Linq;
+using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -37,6 +38,8 @@ public class PlayerTests
     {
         MobController mob = Play.Guard();
         Assert.Contains(Vip.GetComponent<NavMeshAgent>().destination, Play.Nodes("Nodes"));
+        MethodInfo next = typeof(VIPController).GetMethod("GetNextNode", BindingFlags.NonPublic | BindingFlags.Instance);
+        Assert.Equal(Play.Nodes("Nodes").Length, Enumerable.Range(0, 500).Select(i => next.Invoke(Vip.GetComponent<VIPController>(), null)).Distinct().Count());
 
         Play.Run(0.1f);
         Vip.position = new Vector3(4, 0, -12);

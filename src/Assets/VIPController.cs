@@ -35,7 +35,7 @@ public class VIPController : MonoBehaviour
 		Transform roomTransform = GameObject.Find("Room"+randRoom).transform.FindChild("Nodes");
 
 		int nodeNumber = roomTransform.childCount;
-		int randNode = Random.Range (0, nodeNumber-1);
+		int randNode = Random.Range (0, nodeNumber);
 
 		m_NodeTransform = roomTransform.GetChild (randNode).transform;
 		return m_NodeTransform.position;
