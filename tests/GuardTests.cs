@@ -130,6 +130,32 @@ public class GuardTests
         Play.Run(3);
         Assert.Equal(mob.LastPlayerPosition, Runner.Active<ReinforcementMobController>().Single().LastPlayerPosition);
         Assert.IsType<Patrouille>(Play.StateOf(mob));
+
+        // A second sighting calls again.
+        Runner.Active<ReinforcementMobController>().Single().gameObject.SetActive(false);
+        Play.Until(() =>
+        {
+            Play.Player.position = mob.transform.position + mob.transform.forward * 4;
+            return Play.StateOf(mob) is Attack;
+        });
+        Play.Player.position = s_Away;
+        Play.Until(() => Runner.Active<ReinforcementMobController>().Any(), 20);
+        Play.Until(() => Play.StateOf(mob) is Patrouille, 1);
+    }
+
+    [Fact]
+    public void AlertWithNoWallAroundCallsWhereItStands()
+    {
+        MobController mob = Play.Guard();
+        foreach (GameObject wall in Runner.Scene().Where(obj => obj.name == "Wall"))
+            UnityEngine.Object.Destroy(wall);
+        Play.Run(1.2f);
+        Play.Player.position = s_Away;
+        Play.Until(() => Play.StateOf(mob) is Alert);
+        Vector3 spot = mob.transform.position;
+
+        Play.Until(() => Runner.Active<ReinforcementMobController>().Any());
+        Assert.Equal(spot, mob.transform.position);
     }
 
     [Fact]

@@ -13,6 +13,8 @@ public class Alert : State
     public override void OnEnter(Transform a_Transform)
     {
         base.OnEnter(a_Transform);
+        m_AlertTimer = 0;
+        m_WaitForCall = false;
 
         m_MobController.DialogueManager.AddMessage("I need some help", 1, 120, 20);
 
@@ -35,7 +37,8 @@ public class Alert : State
                 }
             }
         }
-        m_MobController.NVAgent.SetDestination(wallTransform.position);
+        if (wallTransform != null)
+            m_MobController.NVAgent.SetDestination(wallTransform.position);
     }
 
     public override void Update()
