@@ -94,5 +94,10 @@ public class PlayerTests
         Assert.False(player.GetComponent<PlayerController>().Alive);
         Assert.NotNull(player.GetComponent<NavMeshObstacle>());
         Assert.Equal(new[] { "Defeat (RGBA(1, 0, 0, 1))", "Restart (RGBA(1, 0, 0, 1))" }, Runner.Drawn);
+
+        // The VIP walks into the body.
+        Vip.position = Play.Player.position;
+        Play.Run(0.04f);
+        Assert.Equal(new[] { "Defeat (RGBA(1, 0, 0, 1))", "Restart (RGBA(1, 0, 0, 1))" }, Runner.Drawn);
     }
 }

@@ -47,7 +47,8 @@ public class VIPController : MonoBehaviour
 		{
 			Transform goalTransform = Instantiate (m_ExitTransform, GetNextNode()+Vector3.up*0.5f, Quaternion.identity) as Transform;
 			Game gameState = GameObject.FindWithTag ("GameInfo").GetComponent<GameInfo> ().FSM.CurrentState as Game;
-			gameState.ExitGoal = goalTransform.GetComponent<Goal>();
+			if (gameState != null)
+				gameState.ExitGoal = goalTransform.GetComponent<Goal>();
 			m_Alive = false;
 			m_NVAgent.enabled = false;
 		}
