@@ -43,9 +43,9 @@ public class PlayerController : MonoBehaviour
 
 	private void CheckInput()
 	{
-		float v = Input.GetAxis ("Horizontal");
-		float h = Input.GetAxis ("Vertical");
+		float h = Input.GetAxis ("Horizontal");
+		float v = Input.GetAxis ("Vertical");
 
-		m_NVAgent.Move (new Vector3 (v, m_Transform.position.y, h) * Time.deltaTime * m_MoveSpeed);
+		m_NVAgent.Move (new Vector3 (h, m_Transform.position.y, v) * Time.deltaTime * m_MoveSpeed);
 	}
 }
