@@ -87,11 +87,11 @@ public static class StaticClass
         }
 
         // DETECTION DU VIP
-        RaycastHit seeGmodor;
+        RaycastHit vipHit;
         Transform vip = GameObject.FindWithTag("VIP").transform;
-        if (Physics.Raycast(a_Mob.position, vip.position - a_Mob.position, out seeGmodor))
+        if (Physics.Raycast(a_Mob.position, vip.position - a_Mob.position, out vipHit))
         {            
-            if (seeGmodor.transform.tag == "VIP")
+            if (vipHit.transform.tag == "VIP")
             {                
                 GameObject.FindWithTag("GameInfo").GetComponent<GameInfo>().Hidden = false;
             }

@@ -105,13 +105,13 @@ public class MobController : MonoBehaviour
         {
             Vector3 wantedPosition = Camera.main.WorldToScreenPoint(m_Transform.position);
 
-            Rect wantedReact = new Rect(
+            Rect wantedRect = new Rect(
                 wantedPosition.x - m_DialogueManager.MessageWidth / 2, 
                 Screen.height - wantedPosition.y - m_DialogueManager.MessageHeight / 2,
                 m_DialogueManager.MessageWidth,
                 m_DialogueManager.MessageHeight);
 
-            GUI.Box(wantedReact, m_DialogueManager.CurrentMessage);
+            GUI.Box(wantedRect, m_DialogueManager.CurrentMessage);
         }
     }
 }
