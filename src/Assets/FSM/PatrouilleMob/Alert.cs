@@ -68,7 +68,7 @@ public class Alert : State
 
         CallReinforcementMob(m_MobController.LastPlayerPosition);
 
-        GoToNextState(5);
+        GoToNextState((int)EStateIndex.State2);
     }
 
     private void CallReinforcementMob(Vector3 a_LastPlayerPos)

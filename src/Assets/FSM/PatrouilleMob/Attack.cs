@@ -41,12 +41,12 @@ public class Attack : State
             else
             {
                 m_MobController.LastPlayerPosition = m_LastPlayerPosition;
-                GoToNextState(3);
+                GoToNextState((int)EStateIndex.SeeSomething);
             }
         }
         else
         {
-            GoToNextState(5);
+            GoToNextState((int)EStateIndex.State2);
         }
     }
 

@@ -24,11 +24,11 @@ public class Patrouille : State
         {
             if (m_MobController.AlreadySeePlayer == true)
             {
-                GoToNextState(0);
+                GoToNextState((int)EStateIndex.Attack);
             }
             else
             {
-                GoToNextState(3);
+                GoToNextState((int)EStateIndex.SeeSomething);
             }
         }
     }

@@ -6,7 +6,7 @@ public class Wait : State
     {
         base.OnEnter(a_Transform);
 
-        GoToNextState(1);
+        GoToNextState((int)EStateIndex.MoveToLastPos);
     }
 
     public override void Update()
