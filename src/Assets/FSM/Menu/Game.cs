@@ -31,7 +31,7 @@ public class Game : State
     {
         if (m_PlayerController.Alive == false)
         {
-            GoToNextState(1);
+            GoToNextState((int)EMenuStateIndex.Lose);
         }
     }
 
@@ -39,7 +39,7 @@ public class Game : State
     {
         if (m_ExitGoal != null && m_ExitGoal.Win == true)
         {
-            GoToNextState(0);
+            GoToNextState((int)EMenuStateIndex.Win);
         }
     }
 

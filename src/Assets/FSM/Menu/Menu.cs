@@ -18,7 +18,7 @@ public class Menu : State
     {
         if (m_WaitLoadingLevel == true && GameObject.FindWithTag("Player") != null)
         {
-            GoToNextState(2);
+            GoToNextState((int)EMenuStateIndex.Game);
         }
     }
 
